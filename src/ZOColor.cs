@@ -527,7 +527,7 @@ public class ZOColor {
             float S = this._S;
 
             // With L doubled to 0..2, S is scaled by the distance to the nearer end, e.g. L=0.75,
-            // S=0.5 gives L=1.5, S=0.25, v=0.875, s=4/7.
+            // S=0.5 gives L=1.5, S=0.25, v=0.875, s=2/7.
             L *= 2.0f;
             S *= (L <= 1.0f) ? L : 2.0f - L;
 
