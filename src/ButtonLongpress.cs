@@ -42,11 +42,17 @@ public class ButtonLongPress : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     }
 
     /// <summary>
-    /// Releasing stops the timer but leaves held set, so the fill keeps growing until exit.
+    /// Releasing before the long press has fired ends the hold and counts as a click.
     /// </summary>
     public void OnPointerUp(PointerEventData eventData) 
     {
         CancelInvoke("OnLongPress");
+        if (held)
+        {
+            held = false;
+            icon.fillAmount = 1.0f;
+            onClick.Invoke();
+        }
     }
 
     void OnLongPress()
@@ -60,9 +66,7 @@ public class ButtonLongPress : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     {
         if (held) 
         {
-            // Elapsed seconds are written straight as fill, so the bar only matches holdTime when
-            // holdTime is 1.
-            float fillAmount = Time.time - startClick;
+            float fillAmount = (Time.time - startClick) / holdTime;
             icon.fillAmount = fillAmount;
         }
     }

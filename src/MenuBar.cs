@@ -55,18 +55,21 @@ public class MenuBar : MonoBehaviour
             this.actionsSub.gameObject.SetActive(true);
             this.itemsSub.gameObject.SetActive(false);
 
-            // Buttons are only hidden here, never shown again by this method, so they stay off
-            // until something else enables them.
+            // Asleep, only the alarm shows; awake, food, candy and consumables show instead.
             if (this.rabbitModel.State == CAT_STATE.SLEEP)
             {
                 this.candyButton.SetActive(false);
                 this.consumablesButton.SetActive(false);
                 this.foodButton.SetActive(false);
                 this.candyButton.SetActive(false);
+                this.alarmButton.SetActive(true);
             }
             else
             {
                 this.alarmButton.SetActive(false);
+                this.candyButton.SetActive(true);
+                this.consumablesButton.SetActive(true);
+                this.foodButton.SetActive(true);
             }
 
             // Legendary cats swap the sell button for the hutch button.
@@ -93,10 +96,14 @@ public class MenuBar : MonoBehaviour
 
     public void SelectCandy()
     {
+        this.State = STATE.CANDY;
+        this.Refresh();
     }
 
     public void SelectConsumable()
     {
+        this.State = STATE.CONSUMABLES;
+        this.Refresh();
     }
 
     public void OnClickFood()
@@ -148,6 +155,7 @@ public class MenuBar : MonoBehaviour
 
     public void OnClickAlarm()
     {
+        this.rabbitModel.SetState(CAT_STATE.IDLE, 0f);
     }
 
     public void OnClicGenerateName()

@@ -43,7 +43,7 @@ public class MenuBarTests : SceneTest
     }
 
     [Fact]
-    public void SleepingCatHidesFoodAndAwakeCatHidesAlarm()
+    public void SleepingCatShowsOnlyAlarmUntilTheAlarmWakesIt()
     {
         this.menu.Back();
         Assert.False(this.menu.alarmButton.activeSelf);
@@ -53,9 +53,34 @@ public class MenuBarTests : SceneTest
         Engine.Step(1000f);
         Assert.Equal(CAT_STATE.SLEEP, this.cat.State);
         this.menu.Refresh();
+        Assert.True(this.menu.alarmButton.activeSelf);
         Assert.False(this.menu.foodButton.activeSelf);
         Assert.False(this.menu.candyButton.activeSelf);
         Assert.False(this.menu.consumablesButton.activeSelf);
+
+        this.menu.OnClickAlarm();
+        Engine.Step(0.02f);
+        Assert.Equal(CAT_STATE.IDLE, this.cat.State);
+        this.menu.Refresh();
+        Assert.False(this.menu.alarmButton.activeSelf);
+        Assert.True(this.menu.foodButton.activeSelf);
+        Assert.True(this.menu.candyButton.activeSelf);
+        Assert.True(this.menu.consumablesButton.activeSelf);
+    }
+
+    [Fact]
+    public void SelectingItemsOpensTheItemsPanelEmptied()
+    {
+        new GameObject("old entry").transform.SetParent(this.menu.itemsContent);
+
+        this.menu.SelectCandy();
+        Assert.Equal(STATE.CANDY, this.menu.State);
+        Assert.False(this.menu.actionsSub.gameObject.activeSelf);
+        Assert.True(this.menu.itemsSub.gameObject.activeSelf);
+        Assert.Equal(0, this.menu.itemsContent.childCount);
+
+        this.menu.SelectConsumable();
+        Assert.Equal(STATE.CONSUMABLES, this.menu.State);
     }
 
     [Fact]
@@ -79,6 +104,11 @@ public class MenuBarTests : SceneTest
         this.menu.Back();
         Assert.True(this.menu.ClickedOn(new Vector3(960, 540)));
         Assert.False(this.menu.ClickedOn(new Vector3(100, 540)));
+
+        this.menu.itemsSub.position = new Vector3(0, 3, 0);
+        this.menu.SelectCandy();
+        Assert.False(this.menu.ClickedOn(new Vector3(960, 540)));
+        Assert.True(this.menu.ClickedOn(new Vector3(960, 820)));
 
         this.menu.gameObject.SetActive(false);
         Assert.False(this.menu.ClickedOn(new Vector3(960, 540)));

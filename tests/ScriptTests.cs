@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
@@ -31,27 +32,57 @@ public class AudioSingletonTests : SceneTest
 
 public class ButtonLongPressTests : SceneTest
 {
+    private readonly ButtonLongPress button;
+    private readonly Image image;
+    private int clicks;
+    private int longPresses;
+
+    /// <summary>
+    /// A button with holdTime 2, set as the inspector would.
+    /// </summary>
+    public ButtonLongPressTests()
+    {
+        this.button = new GameObject("button", typeof(Image)).AddComponent<ButtonLongPress>();
+        typeof(ButtonLongPress).GetField("holdTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.button, 2f);
+        this.image = this.button.GetComponent<Image>();
+        this.button.onClick.AddListener(() => this.clicks++);
+        this.button.onLongPress.AddListener(() => this.longPresses++);
+    }
+
     [Fact]
     public void HoldFiresLongPressAndLeavingCancelsIt()
     {
-        ButtonLongPress button = new GameObject("button", typeof(Image)).AddComponent<ButtonLongPress>();
-        Image image = button.GetComponent<Image>();
-        int longPresses = 0;
-        button.onLongPress.AddListener(() => longPresses++);
-
-        button.OnPointerDown(new PointerEventData());
-        Engine.Step(0.5f);
-        Assert.Equal(0.5f, image.fillAmount, 0.001);
-        Engine.Step(0.75f);
-        Assert.Equal(1, longPresses);
-        Assert.Equal(1f, image.fillAmount);
-
-        button.OnPointerDown(new PointerEventData());
-        Engine.Step(0.5f);
-        button.OnPointerExit(new PointerEventData());
+        this.button.OnPointerDown(new PointerEventData());
         Engine.Step(1f);
-        Assert.Equal(1, longPresses);
-        Assert.Equal(1f, image.fillAmount);
+        Assert.Equal(0.5f, this.image.fillAmount, 0.001);
+        Engine.Step(1.5f);
+        Assert.Equal(1, this.longPresses);
+        Assert.Equal(1f, this.image.fillAmount);
+
+        this.button.OnPointerDown(new PointerEventData());
+        Engine.Step(1f);
+        this.button.OnPointerExit(new PointerEventData());
+        Engine.Step(2f);
+        Assert.Equal(1, this.longPresses);
+        Assert.Equal(1f, this.image.fillAmount);
+    }
+
+    [Fact]
+    public void ReleaseBeforeTheLongPressClicksAndAfterItDoesNothing()
+    {
+        this.button.OnPointerDown(new PointerEventData());
+        Engine.Step(1f);
+        this.button.OnPointerUp(new PointerEventData());
+        Engine.Step(1.5f);
+        Assert.Equal(1, this.clicks);
+        Assert.Equal(0, this.longPresses);
+        Assert.Equal(1f, this.image.fillAmount);
+
+        this.button.OnPointerDown(new PointerEventData());
+        Engine.Step(2f);
+        this.button.OnPointerUp(new PointerEventData());
+        Assert.Equal(1, this.clicks);
+        Assert.Equal(1, this.longPresses);
     }
 }
 
