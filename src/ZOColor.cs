@@ -732,8 +732,9 @@ public class ZOColor {
         this._L = (2.0f - this._s) * this._v;
         this._S = this._s * this._v;
 
-        // L of 0 here means black; saturation is set to 0 to avoid dividing by zero.
-        if (this._L > 0.0f)
+        // L of 0 here means black and 2 means white; saturation is set to 0 to avoid dividing by
+        // zero.
+        if (this._L > 0.0f && this._L < 2.0f)
         {
             this._S /= (this._L <= 1.0f) ? this._L : 2.0f - this._L;
         }

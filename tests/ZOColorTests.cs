@@ -30,6 +30,10 @@ public class ZOColorTests
         Assert.Equal(0f, grey.h);
         Assert.Equal(0f, grey.s);
         Assert.Equal(0.5f, grey.v);
+
+        ZOColor white = new ZOColor(1f, 1f, 1f);
+        Assert.Equal(0f, white.S);
+        Assert.Equal(1f, white.L);
     }
 
     [Fact]
