@@ -66,8 +66,7 @@ public class ButtonLongPress : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     {
         if (held) 
         {
-            float fillAmount = (Time.time - startClick) / holdTime;
-            icon.fillAmount = fillAmount;
+            icon.fillAmount = (Time.time - startClick) / holdTime;
         }
     }
 }

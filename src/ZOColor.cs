@@ -419,9 +419,9 @@ public class ZOColor {
 
     public ZOColor(Color32 color32)
     {
-        this._r = (float)color32.r / 255f;
-        this._g = (float)color32.g / 255f;
-        this._b = (float)color32.b / 255f;
+        this._r = color32.r / 255f;
+        this._g = color32.g / 255f;
+        this._b = color32.b / 255f;
         this.rgb = true;
         this.hsv = false;
         this.hsl = false;
@@ -470,9 +470,9 @@ public class ZOColor {
             return;
         }
 
-        this._r = (float)byte.Parse(hex.Substring(1, 2), NumberStyles.HexNumber) / 255f;
-        this._g = (float)byte.Parse(hex.Substring(3, 2), NumberStyles.HexNumber) / 255f;
-        this._b = (float)byte.Parse(hex.Substring(5, 2), NumberStyles.HexNumber) / 255f;
+        this._r = byte.Parse(hex.Substring(1, 2), NumberStyles.HexNumber) / 255f;
+        this._g = byte.Parse(hex.Substring(3, 2), NumberStyles.HexNumber) / 255f;
+        this._b = byte.Parse(hex.Substring(5, 2), NumberStyles.HexNumber) / 255f;
         this.rgb = true;
         this.hsv = false;
         this.hsl = false;
@@ -559,7 +559,7 @@ public class ZOColor {
             // Pure black has no defined saturation; 0 keeps the division below from running.
             if (maximum != 0.0f)
             {
-                this._s = chroma / maximum; // s
+                this._s = chroma / maximum;
             }
             else
             {
@@ -618,8 +618,8 @@ public class ZOColor {
 
             // hi is the sextant, f the position inside it; h=1 gives hi=6, which the modulo folds
             // back to red.
-            int hi = (int)(Mathf.Floor(this._h * 6.0f));
-            float f = ((this._h * 6.0f) - (float)(hi));
+            int hi = (int)Mathf.Floor(this._h * 6.0f);
+            float f = this._h * 6.0f - hi;
             float p = this._v * (1f - this._s);
             float q = this._v * (1f - (f * this._s));
             float t = this._v * (1f - ((1f - f) * this._s));
@@ -946,8 +946,7 @@ public class ZOColor {
 
     public static string ColorToHex(Color32 color)
     {
-        var hex = "#" + color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
-        return hex;
+        return "#" + color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
     }
 
     public static string ColorToHex(Color color)
@@ -970,8 +969,7 @@ public class ZOColor {
             var r = byte.Parse(hex.Substring(1, 2), System.Globalization.NumberStyles.HexNumber);
             var g = byte.Parse(hex.Substring(3, 2), System.Globalization.NumberStyles.HexNumber);
             var b = byte.Parse(hex.Substring(5, 2), System.Globalization.NumberStyles.HexNumber);
-            Color color = new Color32(r, g, b, 255);
-            return color;
+            return new Color32(r, g, b, 255);
         }
         catch
         {
