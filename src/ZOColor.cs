@@ -484,28 +484,28 @@ public class ZOColor {
     /// Copies fields and flags together so the copy keeps the same cached spaces without
     /// recomputing.
     /// </summary>
-    public ZOColor(ZOColor _t)
+    public ZOColor(ZOColor color)
     {
-        this.rgb = _t.rgb;
-        this._r = _t._r;
-        this._g = _t._g;
-        this._b = _t._b;
-        this.hsv = _t.hsv;
-        this._h = _t._h;
-        this._s = _t._s;
-        this._v = _t._v;
-        this.hsl = _t.hsl;
-        this._H = _t._H;
-        this._S = _t._S;
-        this._L = _t._L;
-        this.xyz = _t.xyz;
-        this._X = _t._X;
-        this._Y = _t._Y;
-        this._Z = _t._Z;
-        this.cieLab = _t.cieLab;
-        this._CieL = _t._CieL;
-        this._Ciea = _t._Ciea;
-        this._Cieb = _t._Cieb;
+        this.rgb = color.rgb;
+        this._r = color._r;
+        this._g = color._g;
+        this._b = color._b;
+        this.hsv = color.hsv;
+        this._h = color._h;
+        this._s = color._s;
+        this._v = color._v;
+        this.hsl = color.hsl;
+        this._H = color._H;
+        this._S = color._S;
+        this._L = color._L;
+        this.xyz = color.xyz;
+        this._X = color._X;
+        this._Y = color._Y;
+        this._Z = color._Z;
+        this.cieLab = color.cieLab;
+        this._CieL = color._CieL;
+        this._Ciea = color._Ciea;
+        this._Cieb = color._Cieb;
     }
 
     /// <summary>
